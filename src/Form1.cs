@@ -16,7 +16,7 @@ namespace SoltaTia
         Folder _NewFolderForminfo = new Folder();
         Password _NewPasswordForminfo = new Password();
 
-        private string configpath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Radius";
+        private string configpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Radius");
 
         private Thread ftpProcessingTrd;
         private Thread ftpProgressBarTrd;
@@ -55,7 +55,7 @@ namespace SoltaTia
                         string fname;
                         foreach (string fdir in strings)
                         {
-                            fname = fdir.Remove(0, fdir.LastIndexOf('\\') + 1);
+                            fname = Path.GetFileName(fdir);
                             DBFolderList.Items.Add(fname);
                             cmbAutoload.Items.Add(fname);
                         }
@@ -80,7 +80,7 @@ namespace SoltaTia
             {
                 if (DBFolderList.SelectedIndex > -1)
                 {
-                    string[] filestocopy = Directory.GetFiles(configpath + "\\Config");
+                    string[] filestocopy = Directory.GetFiles(Path.Combine(configpath, "Config"));
 
                     if (chkUseFTP.Checked)
                     {
@@ -96,7 +96,7 @@ namespace SoltaTia
                     {
                         foreach (string fpath in filestocopy)
                         {
-                            System.IO.File.Copy(fpath, txtDBLocation.Text + "\\" + DBFolderList.SelectedItem.ToString() + fpath.Remove(0, fpath.LastIndexOf('\\')), true);
+                            System.IO.File.Copy(fpath, Path.Combine(txtDBLocation.Text, DBFolderList.SelectedItem.ToString(), Path.GetFileName(fpath)), true);
                         }
 
                         MessageBox.Show("File copy complete.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -117,7 +117,7 @@ namespace SoltaTia
         {
             try
             {
-                string[] filestocopy = Directory.GetFiles(configpath + "\\Config");
+                string[] filestocopy = Directory.GetFiles(Path.Combine(configpath, "Config"));
 
                 Form frmNewFolder = new NewFolder(_NewFolderForminfo);
                 frmNewFolder.ShowDialog();
@@ -135,13 +135,13 @@ namespace SoltaTia
                     }
                     else
                     {
-                        Directory.CreateDirectory(txtDBLocation.Text + "\\" + _NewFolderForminfo._NewFolder);
+                        Directory.CreateDirectory(Path.Combine(txtDBLocation.Text, _NewFolderForminfo._NewFolder));
                         DBFolderList.Items.Add(_NewFolderForminfo._NewFolder);
                         cmbAutoload.Items.Add(_NewFolderForminfo._NewFolder);
 
                         foreach (string fpath in filestocopy)
                         {
-                            System.IO.File.Copy(fpath, txtDBLocation.Text + "\\" + _NewFolderForminfo._NewFolder + fpath.Remove(0, fpath.LastIndexOf('\\')), true);
+                            System.IO.File.Copy(fpath, Path.Combine(txtDBLocation.Text, _NewFolderForminfo._NewFolder, Path.GetFileName(fpath)), true);
                         }
 
                         MessageBox.Show("File copy complete.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -179,11 +179,11 @@ namespace SoltaTia
                         }
                         else
                         {
-                            string[] filestocopy = Directory.GetFiles(txtDBLocation.Text + "\\" + DBFolderList.SelectedItem.ToString());
+                            string[] filestocopy = Directory.GetFiles(Path.Combine(txtDBLocation.Text, DBFolderList.SelectedItem.ToString()));
 
                             foreach (string fpath in filestocopy)
                             {
-                                System.IO.File.Copy(fpath, configpath + "\\Config" + fpath.Remove(0, fpath.LastIndexOf('\\')), true);
+                                System.IO.File.Copy(fpath, Path.Combine(configpath, "Config", Path.GetFileName(fpath)), true);
                             }
 
                             MessageBox.Show("File copy complete.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -239,13 +239,13 @@ namespace SoltaTia
                 FTP.SetAttribute("Password", txtFTPPassword.Text);
                 root.AppendChild(FTP);
 
-                if (!Directory.Exists(configpath + "\\SiteSyncSetup"))
+                if (!Directory.Exists(Path.Combine(configpath, "SiteSyncSetup")))
                 {
-                    Directory.CreateDirectory(configpath + "\\SiteSyncSetup");
+                    Directory.CreateDirectory(Path.Combine(configpath, "SiteSyncSetup"));
                 }
 
                 string outputxml = xmlDoc.OuterXml;
-                System.IO.StreamWriter w = new System.IO.StreamWriter(configpath + "\\SiteSyncSetup\\SiteSyncSetup.xml");
+                System.IO.StreamWriter w = new System.IO.StreamWriter(Path.Combine(configpath, "SiteSyncSetup", "SiteSyncSetup.xml"));
                 w.Write(outputxml);
                 w.Dispose();
 
@@ -263,19 +263,19 @@ namespace SoltaTia
             {
                 _NewFolderForminfo._NewFolder = "";
 
-                if (File.Exists(configpath + "\\SiteSyncSetup\\SiteSync.ini"))
+                if (File.Exists(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini")))
                 {
-                    string i = File.ReadAllText(configpath + "\\SiteSyncSetup\\SiteSync.ini");
+                    string i = File.ReadAllText(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini"));
                     _NewPasswordForminfo._NewPassword = Encoding.Unicode.GetString(Convert.FromBase64String(i));
                     Form frmLogin = new Login(_NewPasswordForminfo);
                     frmLogin.ShowDialog();                    
                 }
-                if (!File.Exists(configpath + "\\SiteSyncSetup\\SiteSync.ini") || _NewPasswordForminfo._Login)
+                if (!File.Exists(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini")) || _NewPasswordForminfo._Login)
                 {
-                    if (File.Exists(configpath + "\\SiteSyncSetup\\SiteSyncSetup.xml"))
+                    if (File.Exists(Path.Combine(configpath, "SiteSyncSetup", "SiteSyncSetup.xml")))
                     {
                         XmlDocument xmlDoc = new XmlDocument();
-                        xmlDoc.Load(configpath + "\\SiteSyncSetup\\SiteSyncSetup.xml");
+                        xmlDoc.Load(Path.Combine(configpath, "SiteSyncSetup", "SiteSyncSetup.xml"));
                         txtDBLocation.Text = xmlDoc["Config"]["DBLocation"].InnerText;
 
                         if (xmlDoc["Config"]["UseFTP"].InnerText == "True")
@@ -296,7 +296,7 @@ namespace SoltaTia
                                 string fname;
                                 foreach (string fdir in strings)
                                 {
-                                    fname = fdir.Remove(0, fdir.LastIndexOf('\\') + 1);
+                                    fname = Path.GetFileName(fdir);
                                     DBFolderList.Items.Add(fname);
                                     cmbAutoload.Items.Add(fname);
                                 }
@@ -527,17 +527,17 @@ namespace SoltaTia
 
                 }
 
-                if (Directory.Exists(@"C:\Temp\SiteSyncSetup"))
+                if (Directory.Exists(Path.Combine(Path.GetTempPath(), "SiteSyncSetup")))
                 {
-                    Directory.Delete(@"C:\Temp\SiteSyncSetup", true);
+                    Directory.Delete(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"), true);
                 }
 
-                Directory.CreateDirectory(@"C:\Temp\SiteSyncSetup");
+                Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"));
                 int bytesSize = 2048;
 
                 foreach (string fpath in Files)
                 {
-                    var fname = fpath.Remove(0, fpath.LastIndexOf('\\') + 1);
+                    var fname = Path.GetFileName(fpath);
 
                     if (statusStrip1.InvokeRequired)
                     {
@@ -561,8 +561,8 @@ namespace SoltaTia
                     request.UseBinary = true;
                     request.Credentials = new NetworkCredential(txtFTPUser.Text, txtFTPPassword.Text);
                     
-                    System.IO.File.Copy(fpath, @"C:\Temp\SiteSyncSetup\" + fname);
-                    FileInfo fileInf = new FileInfo(@"C:\Temp\SiteSyncSetup\" + fname);
+                    System.IO.File.Copy(fpath, Path.Combine(Path.GetTempPath(), "SiteSyncSetup", fname));
+                    FileInfo fileInf = new FileInfo(Path.Combine(Path.GetTempPath(), "SiteSyncSetup", fname));
                     byte[] buffer = new byte[bytesSize];
 
                     FileStream fs = fileInf.OpenRead();
@@ -640,12 +640,12 @@ namespace SoltaTia
                 reader.Close();
                 response.Close();
 
-                if (Directory.Exists(@"C:\Temp\SiteSyncSetup"))
+                if (Directory.Exists(Path.Combine(Path.GetTempPath(), "SiteSyncSetup")))
                 {
-                    Directory.Delete(@"C:\Temp\SiteSyncSetup", true);
+                    Directory.Delete(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"), true);
                 }
 
-                Directory.CreateDirectory(@"C:\Temp\SiteSyncSetup");
+                Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"));
                 int bytesSize = 2048, chunks; byte[] buffer;
 
                 foreach (string filename in Files)
@@ -661,7 +661,7 @@ namespace SoltaTia
                         toolStripftpStatus.Text = "Downloading file: " + fname;
                     }
 
-                    FileStream fs = new FileStream(@"C:\Temp\SiteSyncSetup\" + fname, FileMode.Create);
+                    FileStream fs = new FileStream(Path.Combine(Path.GetTempPath(), "SiteSyncSetup", fname), FileMode.Create);
 
                     request = (FtpWebRequest)WebRequest.Create(selectedDirectory + "/" + fname);
                     request.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -690,11 +690,11 @@ namespace SoltaTia
 
                 }
 
-                string[] filestocopy = Directory.GetFiles(@"C:\Temp\SiteSyncSetup");
+                string[] filestocopy = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"));
 
                 foreach (string fpath in filestocopy)
                 {
-                    System.IO.File.Copy(fpath, configpath + "\\Config" + fpath.Remove(0, fpath.LastIndexOf('\\')), true);
+                    System.IO.File.Copy(fpath, Path.Combine(configpath, "Config", Path.GetFileName(fpath)), true);
                 }
 
                 if (statusStrip1.InvokeRequired)
@@ -766,7 +766,7 @@ namespace SoltaTia
                         string fname;
                         foreach (string fdir in strings)
                         {
-                            fname = fdir.Remove(0, fdir.LastIndexOf('\\') + 1);
+                            fname = Path.GetFileName(fdir);
                             DBFolderList.Items.Add(fname);
                             cmbAutoload.Items.Add(fname);
                         }
@@ -868,7 +868,7 @@ namespace SoltaTia
                         string fname;
                         foreach (string fdir in strings)
                         {
-                            fname = fdir.Remove(0, fdir.LastIndexOf('\\') + 1);
+                            fname = Path.GetFileName(fdir);
                             DBFolderList.Items.Add(fname);
                             cmbAutoload.Items.Add(fname);
                         }
@@ -900,19 +900,19 @@ namespace SoltaTia
                 {
                     if (_NewPasswordForminfo._NewPassword == "")
                     {
-                        if (File.Exists(configpath + "\\SiteSyncSetup\\SiteSync.ini"))
+                        if (File.Exists(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini")))
                         {
-                            File.Delete(configpath + "\\SiteSyncSetup\\SiteSync.ini");
+                            File.Delete(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini"));
                         }
                     }
                     else
                     {
-                        if (File.Exists(configpath + "\\SiteSyncSetup\\SiteSync.ini"))
+                        if (File.Exists(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini")))
                         {
-                            File.Delete(configpath + "\\SiteSyncSetup\\SiteSync.ini");
+                            File.Delete(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini"));
                         }
 
-                        File.WriteAllText(configpath + "\\SiteSyncSetup\\SiteSync.ini", Convert.ToBase64String(Encoding.Unicode.GetBytes(_NewPasswordForminfo._NewPassword)));
+                        File.WriteAllText(Path.Combine(configpath, "SiteSyncSetup", "SiteSync.ini"), Convert.ToBase64String(Encoding.Unicode.GetBytes(_NewPasswordForminfo._NewPassword)));
                     }                    
                 }
             }

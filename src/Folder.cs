@@ -1,0 +1,7 @@
+namespace SoltaTia
+{
+    public class Folder
+    {
+        public string _NewFolder;
+    }
+}

@@ -1,0 +1,8 @@
+namespace SoltaTia
+{
+    public class Password
+    {
+        public bool _Login;
+        public string _NewPassword;
+    }
+}
