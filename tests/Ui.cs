@@ -39,24 +39,27 @@ namespace SiteSyncSetup.Tests
             Get<Button>(form, button).PerformClick();
         }
 
-        // Each step answers the dialog or message box on top when it changes; the captions of those answered are kept in order.
-        // A step runs after the timer's tick, since Mono fires no tick while one is running and a step may open another box.
+        static System.Windows.Forms.Timer answering;
+
+        // Each step answers the dialog or message box on top when it changes, and any box after the last step is closed;
+        // the captions of all those answered are kept in order. A step runs after the timer's tick, since Mono fires
+        // no tick while one is running and a step may open another box.
         public static List<string> Answer(params Action<Form>[] steps)
         {
+            if (answering != null) answering.Dispose();
             var captions = new List<string>();
             Form last = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            answering = new System.Windows.Forms.Timer { Interval = 100 };
+            answering.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => !(f is Form1) && f.Visible);
                 if (form == null || form == last) return;
                 last = form;
-                var step = steps[captions.Count];
+                var step = captions.Count < steps.Length ? steps[captions.Count] : Close;
                 captions.Add(form.Text);
                 form.BeginInvoke(new Action(() => step(form)));
-                if (captions.Count == steps.Length) timer.Stop();
             };
-            timer.Start();
+            answering.Start();
             return captions;
         }
 
