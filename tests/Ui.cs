@@ -42,7 +42,7 @@ namespace SiteSyncSetup.Tests
         static System.Windows.Forms.Timer answering;
 
         // Each step answers the dialog or message box on top when it changes, and any box after the last step is closed;
-        // the captions of all those answered are kept in order. A step runs after the timer's tick, since Mono fires
+        // the captions of all those answered are kept in order. A box that a step does not fit is closed. A step runs after the timer's tick, since Mono fires
         // no tick while one is running and a step may open another box.
         public static List<string> Answer(params Action<Form>[] steps)
         {
@@ -57,7 +57,11 @@ namespace SiteSyncSetup.Tests
                 last = form;
                 var step = captions.Count < steps.Length ? steps[captions.Count] : Close;
                 captions.Add(form.Text);
-                form.BeginInvoke(new Action(() => step(form)));
+                form.BeginInvoke(new Action(() =>
+                {
+                    try { step(form); }
+                    catch (InvalidOperationException) { form.Close(); }
+                }));
             };
             answering.Start();
             return captions;
