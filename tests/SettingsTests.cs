@@ -1,7 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using SoltaTia;
 using Xunit;
@@ -37,6 +35,15 @@ namespace SiteSyncSetup.Tests
             Assert.Equal("anonymous", Ui.Get<TextBox>(form, "txtFTPUser").Text);
             Assert.Equal("pw", Ui.Get<TextBox>(form, "txtFTPPassword").Text);
             Assert.Equal(new[] { "siteA", "siteB" }, Ui.Get<ListBox>(form, "DBFolderList").Items.Cast<string>().OrderBy(s => s));
+
+            Ui.Get<CheckBox>(form, "chkUseFTP").Checked = true;
+            Ui.Answer(Ui.Close);
+            Ui.Click(form, "btnDBAuto");
+            form.Dispose();
+            form = Ui.Start(config);
+            Assert.True(Ui.Get<CheckBox>(form, "chkUseFTP").Checked);
+            Assert.False(Ui.Get<GroupBox>(form, "gBoxDBFolder").Enabled);
+            Assert.Empty(Ui.Get<ListBox>(form, "DBFolderList").Items);
             form.Dispose();
         }
     }

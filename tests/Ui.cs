@@ -41,9 +41,9 @@ namespace SiteSyncSetup.Tests
 
         static System.Windows.Forms.Timer answering;
 
-        // Each step answers the dialog or message box on top when it changes, and any box after the last step is closed;
-        // the captions of all those answered are kept in order. A box that a step does not fit is closed. A step runs after the timer's tick, since Mono fires
-        // no tick while one is running and a step may open another box.
+        // Each step answers the dialog or message box on top when it changes; a box after the last step, or one that
+        // its step does not fit, is closed. The captions of all those answered are kept in order. A step runs after
+        // the timer's tick, since Mono fires no tick while one is running and a step may open another box.
         public static List<string> Answer(params Action<Form>[] steps)
         {
             if (answering != null) answering.Dispose();
