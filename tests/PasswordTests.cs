@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -76,7 +78,12 @@ namespace SiteSyncSetup.Tests
         {
             var form = Ui.Create((string)AppDomain.CurrentDomain.GetData("config"));
             var location = Ui.Get<TextBox>(form, "txtDBLocation");
-            Ui.Answer(Ui.Type("secret", "btnCancel"));
+            // Cancel is clicked through X as a user would: under Mono a Cancel clicked in code loses Application.Exit's quit message.
+            Ui.Answer(f =>
+            {
+                f.Controls.OfType<TextBox>().First().Text = "secret";
+                Process.Start("xdotool", "mousemove --window " + Ui.Get<Button>(f, "btnCancel").Handle + " 5 5 click 1");
+            });
             Application.Run(form);
             AppDomain.CurrentDomain.SetData("location", location.Text);
             AppDomain.CurrentDomain.SetData("disposed", form.IsDisposed);
