@@ -4,6 +4,7 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -236,7 +237,7 @@ namespace SoltaTia
                 XmlElement FTP = xmlDoc.CreateElement("FTP");
                 FTP.SetAttribute("Host", txtFTPHost.Text);
                 FTP.SetAttribute("User", txtFTPUser.Text);
-                FTP.SetAttribute("Password", txtFTPPassword.Text);
+                FTP.SetAttribute("Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.Unicode.GetBytes(txtFTPPassword.Text), null, DataProtectionScope.LocalMachine)));
                 root.AppendChild(FTP);
 
                 if (!Directory.Exists(Path.Combine(configpath, "SiteSyncSetup")))
@@ -315,7 +316,15 @@ namespace SoltaTia
 
                         txtFTPHost.Text = xmlDoc["Config"]["FTP"].GetAttribute("Host");
                         txtFTPUser.Text = xmlDoc["Config"]["FTP"].GetAttribute("User");
-                        txtFTPPassword.Text = xmlDoc["Config"]["FTP"].GetAttribute("Password");
+                        try
+                        {
+                            txtFTPPassword.Text = Encoding.Unicode.GetString(ProtectedData.Unprotect(Convert.FromBase64String(xmlDoc["Config"]["FTP"].GetAttribute("Password")), null, DataProtectionScope.LocalMachine));
+                        }
+                        catch (Exception)
+                        {
+                            // Settings saved before the password was protected hold it as it was typed.
+                            txtFTPPassword.Text = xmlDoc["Config"]["FTP"].GetAttribute("Password");
+                        }
 
                         if (chkUseFTP.Checked)
                         {

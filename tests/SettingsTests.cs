@@ -24,7 +24,7 @@ namespace SiteSyncSetup.Tests
             Ui.Click(form, "btnDBAuto");
             form.Dispose();
             Assert.Equal(new[] { "Information" }, captions);
-            Assert.True(File.Exists(Path.Combine(config, "SiteSyncSetup", "SiteSyncSetup.xml")));
+            Assert.DoesNotContain("Password=\"pw\"", File.ReadAllText(Path.Combine(config, "SiteSyncSetup", "SiteSyncSetup.xml")));
 
             form = Ui.Start(config);
             Assert.Equal(db, Ui.Get<TextBox>(form, "txtDBLocation").Text);
