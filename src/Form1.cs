@@ -410,7 +410,7 @@ namespace SoltaTia
                     {
                         var fdirname = dir.Remove(0, dir.LastIndexOf("/") + 1);
 
-                        var matched_dir = Array.Find(FolderDetail, element => element.Contains(fdirname));
+                        var matched_dir = Array.Find(FolderDetail, element => element.EndsWith(" " + fdirname));
 
                         if (matched_dir != null)
                         {
@@ -513,7 +513,8 @@ namespace SoltaTia
 
                     FtpWebResponse response = (FtpWebResponse)request.GetResponse();
 
-                    toolStripftpStatus.Text = response.StatusDescription.Replace("\r\n", "");
+                    statusStrip1.Invoke(new SetFTPStatusCallback(SetFTPStatusText), new object[] { response.StatusDescription.Replace("\r\n", "") });
+                    response.Close();
 
                     if (statusStrip1.InvokeRequired)
                     {
@@ -543,6 +544,7 @@ namespace SoltaTia
 
                 Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "SiteSyncSetup"));
                 int bytesSize = 2048;
+                string uploadstatus = "Upload complete";
 
                 foreach (string fpath in Files)
                 {
@@ -594,20 +596,23 @@ namespace SoltaTia
                     }
                     catch (Exception ex)
                     {
+                        fs.Close();
+                        request.Abort();
                         MessageBox.Show(ex.Message, "Upload Error");                        
+                        uploadstatus = "Upload failed";
                     }
                 }
 
                 if (statusStrip1.InvokeRequired)
                 {
-                    statusStrip1.Invoke(new SetFTPStatusCallback(SetFTPStatusText), new object[] { "Upload complete" });
+                    statusStrip1.Invoke(new SetFTPStatusCallback(SetFTPStatusText), new object[] { uploadstatus });
                 }
                 else
                 {
-                    toolStripftpStatus.Text = "Upload complete";
+                    toolStripftpStatus.Text = uploadstatus;
                 }
                 
-                MessageBox.Show("Upload complete.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(uploadstatus + ".", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 ftpProgressBarTrd.Abort();
 
@@ -630,6 +635,9 @@ namespace SoltaTia
 
         private void DownloadFTPFiles(string selectedDirectory)
         {
+            FtpWebResponse response = null;
+            FileStream fs = null;
+
             try
             {
                 ftpProgressBarTrd = new Thread(ProgressBarThreadTask);
@@ -641,7 +649,7 @@ namespace SoltaTia
                 request.KeepAlive = true;
                 request.Credentials = new NetworkCredential(txtFTPUser.Text, txtFTPPassword.Text);
 
-                FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                response = (FtpWebResponse)request.GetResponse();
 
                 Stream responseStream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(responseStream);
@@ -670,7 +678,7 @@ namespace SoltaTia
                         toolStripftpStatus.Text = "Downloading file: " + fname;
                     }
 
-                    FileStream fs = new FileStream(Path.Combine(Path.GetTempPath(), "SiteSyncSetup", fname), FileMode.Create);
+                    fs = new FileStream(Path.Combine(Path.GetTempPath(), "SiteSyncSetup", fname), FileMode.Create);
 
                     request = (FtpWebRequest)WebRequest.Create(selectedDirectory + "/" + fname);
                     request.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -721,6 +729,8 @@ namespace SoltaTia
             }
             catch (Exception ex)
             {
+                if (fs != null) fs.Close();
+                if (response != null) response.Close();
                 MessageBox.Show(ex.Message.ToString());
 
                 if (statusStrip1.InvokeRequired)
@@ -810,6 +820,7 @@ namespace SoltaTia
         private void SetBTNDBSaveEnabled(bool enable)
         {
             btnDBSave.Enabled = enable;
+            btnDBLoad.Enabled = enable;
         }
 
         private void SetDBGroupEnabled(bool enable)
